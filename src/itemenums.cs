@@ -1,0 +1,18 @@
+/// <summary>
+/// The slots a piece of equipment can be worn in.
+/// </summary>
+public enum EquipmentSlotType
+{
+    /// <summary>
+    /// Names overlap with ItemType but numbers differ: chest is 2 here and 5 there.
+    /// </summary>
+    head, shoulders, chest, belt, legs, boots, ring, amulet, weapon, offhand, gloves, consumable
+}
+
+/// <summary>
+/// The kinds of items.
+/// </summary>
+public enum ItemType
+{
+    weapon, shield, ring, amulet, helmet, chest, pants, belt, shoulders, gloves, boots, consumable
+}
