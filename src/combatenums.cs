@@ -51,9 +51,9 @@ public enum Combatphase
 public enum Buttontypes
 {
     /// <summary>
-    /// None is last (12); a fresh field defaults to Attack, not None.
+    /// None is 12 and Move, added after it, is 13; a fresh field defaults to Attack, not None.
     /// </summary>
-    Attack, Booster, Phaseover, Extramove, AttackFirst, MoveFirst, AttackOver, MoveOver, TurnOver, MoveInstead, AttackInstead, BonusMove, None
+    Attack, Booster, Phaseover, Extramove, AttackFirst, MoveFirst, AttackOver, MoveOver, TurnOver, MoveInstead, AttackInstead, BonusMove, None, Move
 }
 
 /// <summary>
@@ -177,4 +177,13 @@ public enum SFXTargetTypes
 public enum Movetypes
 {
     Run, Skip, Jump
+}
+
+/// <summary>
+/// The sixteen classes, one for each fighting style and movement style combo.
+/// </summary>
+public enum cclass
+{
+    Warrior, Rogue, Berserker, PhaseBlade, Paladin, Zealot, Guardian, Wyrden,
+    Grenadier, Ranger, Seeker, VoidSniper, Warmage, Sorcerer, Druid, Wizard
 }

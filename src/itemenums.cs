@@ -16,3 +16,19 @@ public enum ItemType
 {
     weapon, shield, ring, amulet, helmet, chest, pants, belt, shoulders, gloves, boots, consumable
 }
+
+/// <summary>
+/// Which classes can use a piece of gear. NA fits no class; Unarmed and Any fit every class.
+/// </summary>
+public enum equipmenttype
+{
+    NA, Unarmed, Any, Melee, Archer, Mage
+}
+
+/// <summary>
+/// The kinds of wargear, for the slot rules: no shield or bow in the right hand, no quiver in the left.
+/// </summary>
+public enum wargeartypes
+{
+    Weapon, Shield, Bow, ArrowQuiver
+}

@@ -448,7 +448,7 @@ public class managecombatgui : MonoBehaviour
 
 				// Attack First is offered only to melee fighters, only on the first action, and
 				// only before a move is locked in.
-				if(combatscript.currentcombatant.FoeType == Foetypes.Melee && 
+				if(combatscript.currentcombatant.FoeType == FoeTypes.Melee && 
 				   !combatscript.bsecondationbeingtaken
 				   && combatscript.lockedinmove == null)
 				{
@@ -557,7 +557,7 @@ public class managecombatgui : MonoBehaviour
 
 				// Melee fighters on their first action can switch to moving first. Everyone else,
 				// and a melee fighter already taking its second action, gets Extra Move instead.
-				if(combatscript.currentcombatant.FoeType == Foetypes.Melee && !combatscript.bsecondationbeingtaken)
+				if(combatscript.currentcombatant.FoeType == FoeTypes.Melee && !combatscript.bsecondationbeingtaken)
 				{
 					AttackFirstButton.gameObject.SetActive(true);
 					AttackFirstButton.GetComponent<rightclickturnbuttons>().buttontype = Buttontypes.MoveFirst;
