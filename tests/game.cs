@@ -88,6 +88,11 @@ public class game
 		return get<TMPro.TextMeshProUGUI>(sname).text;
 	}
 
+	public static string text(string sparent, string schild)
+	{
+		return demohost.find(sparent).transform.Find(schild).GetComponent<TMPro.TextMeshProUGUI>().text;
+	}
+
 	public static bool shown(string sname)
 	{
 		return demohost.find(sname).activeInHierarchy;
