@@ -293,17 +293,17 @@ public class managecombatgui : MonoBehaviour
 
 		if(bisbooster)
 		{
-			cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().boosters[iindex];
+			cpower = combatscript.boostersonbuttons[iindex];
 		}
 		else
 		{
 			if(combatmaster.cphase == Combatphase.ChooseAttack)
 			{
-				cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().attacks[iindex];
+				cpower = combatscript.attacksonbuttons[iindex];
 			}
 			else if(combatmaster.cphase == Combatphase.ChooseMovement)
 			{
-				cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().moves[iindex];
+				cpower = combatscript.attacksonbuttons[iindex];
 			}
 			else if(combatmaster.cphase == Combatphase.MoveAfterAttack)
 			{
@@ -383,17 +383,17 @@ public class managecombatgui : MonoBehaviour
 		
 		if(bisbooster)
 		{
-			cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().boosters[iindex];
+			cpower = combatscript.boostersonbuttons[iindex];
 		}
 		else
 		{
 			if(combatmaster.cphase == Combatphase.ChooseAttack)
 			{
-				cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().attacks[iindex];
+				cpower = combatscript.attacksonbuttons[iindex];
 			}
 			else if(combatmaster.cphase == Combatphase.ChooseMovement)
 			{
-				cpower = walkmaster.oselectedpc.GetComponent<charactercombatsheet>().moves[iindex];
+				cpower = combatscript.attacksonbuttons[iindex];
 			}
 			else if(combatmaster.cphase == Combatphase.MoveAfterAttack)
 			{
@@ -416,6 +416,8 @@ public class managecombatgui : MonoBehaviour
 	
 	public void clearcombatbuttons()
 	{
+		System.Array.Clear(combatscript.attacksonbuttons, 0, combatscript.attacksonbuttons.Length);
+		System.Array.Clear(combatscript.boostersonbuttons, 0, combatscript.boostersonbuttons.Length);
 		TurnOverButton.gameObject.SetActive(false);
 		AttackFirstButton.gameObject.SetActive(false);
 
@@ -487,7 +489,7 @@ public class managecombatgui : MonoBehaviour
 
 							thischild.GetComponent<UnityEngine.UI.Image>().sprite = combatscript.currentcombatant.moves[k].spriteicon;
 							
-							j++;
+							combatscript.attacksonbuttons[j++] = combatscript.currentcombatant.moves[k];
 						}
 					}
 					k++;
@@ -525,6 +527,7 @@ public class managecombatgui : MonoBehaviour
 				TurnOverButton.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = "Bonus Move Complete";
 
 				AttackMoveButtons[0].gameObject.SetActive(true);
+				combatscript.attacksonbuttons[0] = pushingpower;
 
 				RectTransform thischild = AttackMoveButtons[0].transform.GetChild(1) as RectTransform;
 				
@@ -608,16 +611,16 @@ public class managecombatgui : MonoBehaviour
 							}
 						}
 
-						jbutton++;
+						combatscript.boostersonbuttons[jbutton++] = combatscript.currentcombatant.boosters[k];
 					}
 				}
 
-				// This walks booster buttons by slot index k, but buttons were packed by jbutton.
-				// If a booster slot is null, k and the button index no longer line up, and
-				// presscombatbutton(k) reads boosters[k] by slot.
+				// This walks the booster buttons in order; boostersonbuttons holds the booster on each
+				// button, so presscombatbutton(k) reads the booster that button k shows, past any
+				// null slot.
 				for(int k = 0; k < combatscript.currentcombatant.boosters.Length; k++)
 				{
-					if(BoosterButtons[k] != null)
+					if(combatscript.boostersonbuttons[k] != null)
 					{
 						if(BoosterButtons[k].GetComponent<UnityEngine.UI.Toggle>().enabled == true)
 						{
@@ -668,7 +671,7 @@ public class managecombatgui : MonoBehaviour
 							}
 						}
 
-						jbutton++;
+						combatscript.attacksonbuttons[jbutton++] = combatscript.currentcombatant.attacks[k];
 					}
 				}
 
@@ -678,7 +681,7 @@ public class managecombatgui : MonoBehaviour
 				// attack.
 				for(int k = 0; k < combatscript.currentcombatant.attacks.Length; k++)
 				{
-					if(AttackMoveButtons[k] != null)
+					if(combatscript.attacksonbuttons[k] != null)
 					{
 						if(AttackMoveButtons[k].GetComponent<UnityEngine.UI.Toggle>().enabled == true)
 						{
@@ -751,7 +754,7 @@ public class managecombatgui : MonoBehaviour
 		}
 
 		// A locked-in move cannot be replaced by pressing a move button. The index refers to the
-		// moves array slot, which equals the button index only when no earlier move slot is null.
+		// button's, and attacksonbuttons holds the power each button shows.
 		if(combatscript.currentpcactiontype == PcActionTypes.Move && buttontype == Buttontypes.Move &&
 		   combatscript.lockedinmove == null)
 		{
@@ -759,7 +762,7 @@ public class managecombatgui : MonoBehaviour
 			
 			if(buttontype == Buttontypes.Move)
 			{
-				combatscript.currentmove = combatscript.currentcombatant.moves[ibutton] as combatmove;
+				combatscript.currentmove = combatscript.attacksonbuttons[ibutton] as combatmove;
 				
 				combatscript.imovesleft = combatscript.setmove(combatscript.currentmove);
 			}
@@ -804,7 +807,7 @@ public class managecombatgui : MonoBehaviour
 			{
 				combatscript.currentattack = null;
 				
-				combatscript.currentattack = combatscript.currentcombatant.attacks[ibutton] as combatattack;
+				combatscript.currentattack = combatscript.attacksonbuttons[ibutton] as combatattack;
 				
 				print("setting currentattack to: "+combatscript.currentattack);
 
@@ -819,7 +822,7 @@ public class managecombatgui : MonoBehaviour
 			{
 				combatscript.currentbooster = null;
 				
-				combatscript.currentbooster = combatscript.currentcombatant.boosters[ibutton] as combatbooster;
+				combatscript.currentbooster = combatscript.boostersonbuttons[ibutton] as combatbooster;
 				
 				print("setting currentbooster to: "+combatscript.currentbooster);
 				
@@ -867,15 +870,15 @@ public class managecombatgui : MonoBehaviour
 	//if the selected booster can dodge threat, make all attacks available.
 	public void unblockattacks()
 	{
-		// Buttons are indexed by attack slot here, while setupcombatbuttons packs them past null
-		// slots. The two only match when there are no null gaps before the last attack.
+		// Buttons are indexed by button here, and attacksonbuttons holds the attack each packed
+		// button shows.
 		for(int k = 0; k < combatscript.currentcombatant.attacks.Length; k ++)
 		{
-			if(combatscript.currentcombatant.attacks[k] != null)
+			if(combatscript.attacksonbuttons[k] != null)
 			{
 				AttackMoveButtons[k].GetComponent<UnityEngine.UI.Toggle>().enabled = true;
 				RectTransform thischild = AttackMoveButtons[k].transform.GetChild(1) as RectTransform;
-				thischild.GetComponent<UnityEngine.UI.Image>().sprite = combatscript.currentcombatant.attacks[k].spriteicon;
+				thischild.GetComponent<UnityEngine.UI.Image>().sprite = combatscript.attacksonbuttons[k].spriteicon;
 			}
 		}
 	}
@@ -885,9 +888,9 @@ public class managecombatgui : MonoBehaviour
 	{
 		for(int k = 0; k < combatscript.currentcombatant.attacks.Length; k ++)
 		{
-			if(combatscript.currentcombatant.attacks[k] != null)
+			if(combatscript.attacksonbuttons[k] != null)
 			{
-				combatattack thisattack = combatscript.currentcombatant.attacks[k] as combatattack;
+				combatattack thisattack = combatscript.attacksonbuttons[k] as combatattack;
 
 				if(!thisattack.buseinmelee && combatscript.currentcombatant.bisthreatened)
 				{
@@ -902,7 +905,7 @@ public class managecombatgui : MonoBehaviour
 					{
 						for(int j = 0; j < combatscript.currentcombatant.attacks.Length; j++)
 						{
-							if(AttackMoveButtons[j] != null)
+							if(combatscript.attacksonbuttons[j] != null)
 							{
 								if(AttackMoveButtons[j].GetComponent<UnityEngine.UI.Toggle>().enabled == true)
 								{

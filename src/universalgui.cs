@@ -862,6 +862,7 @@ public class universalgui : MonoBehaviour
 					{
 						walkscript.mainpc.modelscript.newwargear(thiswargear, walkscript.mainpc, false);
 					}
+					setgearslot(i, dropped);
 					// After an item is equipped, boosters are refreshed because the PC's booster
 					// list can change with its gear, and the accept button is rechecked.
 					refreshboosters();
