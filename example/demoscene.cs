@@ -150,7 +150,6 @@ public static class demoscene
 	public static void build()
 	{
 		assets.Clear();
-		walkmaster.pstate = Playstate.Setup;
 
 		//banes, each interaction set from both sides
 		combatbane burn = bane("Burn", "Takes fire damage each round.", 2);

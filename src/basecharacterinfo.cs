@@ -27,7 +27,6 @@ public class basecharacterinfo : characterbasesheet
 	public banedata[] basebanelist
 	{
 		get { return banelist; }
-		set { banelist = value; }
 	}
 
 	void Awake()

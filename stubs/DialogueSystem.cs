@@ -1,15 +1,14 @@
 // Stand-in for the Dialogue System (PixelCrushers.DialogueSystem), the asset-store dialogue
-// library, which no registry serves. There is no conversation database: a conversation is started
-// by its trigger and stopped by the host, telling both participants as the library does
-// (OnConversationStart/OnConversationEnd), and a bark is logged with its speaker.
+// library, which no registry serves. There is no conversation database: a trigger starts its
+// conversation by telling both participants (OnConversationStart), as the library does, and a
+// bark is logged with its speaker. The end of a conversation is the OnConversationEnd message,
+// which the host sends.
 using UnityEngine;
 
 namespace PixelCrushers.DialogueSystem
 {
 	public static class DialogueManager
 	{
-		private static Transform tactor, tconversant;
-
 		public static void Bark(string conversationTitle, Transform speaker)
 		{
 			Debug.Log(speaker.name + " barks: " + conversationTitle);
@@ -17,20 +16,9 @@ namespace PixelCrushers.DialogueSystem
 
 		public static void StartConversation(string title, Transform actor, Transform conversant)
 		{
-			tactor = actor;
-			tconversant = conversant;
 			Debug.Log("conversation started: " + title);
 			conversant.gameObject.SendMessage("OnConversationStart", actor);
 			actor.gameObject.SendMessage("OnConversationStart", actor);
-		}
-
-		public static void StopConversation()
-		{
-			if (!tconversant) return;
-			Debug.Log("conversation ended");
-			tconversant.gameObject.SendMessage("OnConversationEnd", tactor);
-			tactor.gameObject.SendMessage("OnConversationEnd", tactor);
-			tconversant = null;
 		}
 	}
 

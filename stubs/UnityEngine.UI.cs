@@ -24,8 +24,7 @@ namespace UnityEngine.UI
 
 	public class Selectable : Behaviour
 	{
-		public bool interactable = true;
-		protected bool clickable { get { return isActiveAndEnabled && interactable; } }
+		protected bool clickable { get { return isActiveAndEnabled; } }
 		public void Select() { EventSystem.current.SetSelectedGameObject(gameObject); }
 	}
 

@@ -190,7 +190,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject ? gameObject.name : base.name; } set { if (gameObject) gameObject.name = value; else base.name = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -249,7 +249,7 @@ namespace UnityEngine
 			get { return tparent ? tparent.position + localPosition : localPosition; }
 			set { localPosition = tparent ? value - tparent.position : value; }
 		}
-		public Transform parent { get { return tparent; } set { SetParent(value); } }
+		public Transform parent { get { return tparent; } }
 		public void SetParent(Transform newparent, bool worldPositionStays = true)
 		{
 			Vector3 world = position;
@@ -343,7 +343,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 		public Transform transform { get { return collider ? collider.transform : null; } }
 	}
 
@@ -388,14 +387,14 @@ namespace UnityEngine
 				float distance;
 				if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.intersect(ray, out distance) && distance <= maxDistance)
 				{
-					hits.Add(new RaycastHit { collider = c, distance = distance, point = ray.GetPoint(distance) });
+					hits.Add(new RaycastHit { collider = c, point = ray.GetPoint(distance) });
 				}
 			}
 			return hits.ToArray();
 		}
 	}
 
-	public enum KeyCode { None, Escape, Return, Space, Tab }
+	public enum KeyCode { None, Escape }
 
 	// The host sets the mouse, buttons and keys of the current frame and clears them after it.
 	public static class Input
