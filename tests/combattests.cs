@@ -188,7 +188,7 @@ public class combattests
 		g.run("call U1 universalgui refreshcharacterbanes Grub");
 		Assert.True(game.shown("NPC Bane 2") && !game.shown("NPC Bane 3"));
 		skipturns(g, 12);
-		Assert.Empty(sheet("Grub").banelist.Where(b => b));
+		Assert.DoesNotContain(sheet("Grub").banelist, b => b);
 	}
 
 	[Fact]
