@@ -88,10 +88,10 @@ public class demohost
 				press(find(args[0]));
 				break;
 			case "mouse":
-				mouse(() => new Vector3(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture), 0), -1);
+				mouse(() => screenpoint(args), -1);
 				break;
 			case "click":
-				mouse(() => new Vector3(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture), 0), args.Contains("right") ? 1 : 0);
+				mouse(() => screenpoint(args), args.Contains("right") ? 1 : 0);
 				break;
 			case "clickon":
 				mouse(() => screenpoint(find(args[0])), args.Contains("right") ? 1 : 0);
@@ -126,6 +126,11 @@ public class demohost
 		Input.mousePosition = point();
 		if (ibutton >= 0) Input.mousebuttonsdown.Add(ibutton);
 		frame();
+	}
+
+	private static Vector3 screenpoint(List<string> args)
+	{
+		return new Vector3(float.Parse(args[0], CultureInfo.InvariantCulture), float.Parse(args[1], CultureInfo.InvariantCulture), 0);
 	}
 
 	private Vector3 screenpoint(GameObject go)

@@ -187,14 +187,8 @@ public class combatmaster : MonoBehaviour
 	{
 		currentcombatgrid.clearall();
 		lockedinmove = null;
-		if (!bsecondationbeingtaken)
-		{
-			//the move (or an attack first's bonus move) was the first action: the other one follows
-			bsecondationbeingtaken = true;
-			setaction(currentpcactiontype == PcActionTypes.Move ? PcActionTypes.Attack : PcActionTypes.Move);
-			return;
-		}
-		nextturn();
+		//the move (or an attack first's bonus move) may have been the first action
+		actionover(currentpcactiontype == PcActionTypes.Move ? PcActionTypes.Attack : PcActionTypes.Move);
 	}
 
 	//the attack lands: the target loses hit points by its damage and takes the banes of the attack's and the booster's clauses
@@ -282,10 +276,16 @@ public class combatmaster : MonoBehaviour
 			setaction(PcActionTypes.Bonusmove);
 			return;
 		}
+		actionover(PcActionTypes.Move);
+	}
+
+	//after the first action the other one follows; after the second the turn passes on
+	private void actionover(PcActionTypes otheraction)
+	{
 		if (!bsecondationbeingtaken)
 		{
 			bsecondationbeingtaken = true;
-			setaction(PcActionTypes.Move);
+			setaction(otheraction);
 			return;
 		}
 		nextturn();
