@@ -42,6 +42,7 @@ public class combatmaster : MonoBehaviour
 		walkscript = uman.GetComponent<walkmaster>();
 		guiscript = uman.GetComponent<universalgui>();
 		combatmasterFSM = GetComponent<PlayMakerFSM>();
+		bisincombat = bcombatcontrolson = ballattacksblocked = false;	//a new scene starts with no fight
 	}
 
 	public void begincombat(combatspecs thiscombat)

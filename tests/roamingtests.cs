@@ -133,12 +133,17 @@ public class roamingtests
 	}
 
 	[Fact]
-	public void quit_ends_and_reload_builds_the_scene_again()
+	public void quit_ends_and_reload_even_in_a_fight_builds_the_scene_again_out_of_combat()
 	{
-		game g = game.roaming();
+		game g = game.fighting();
 		Assert.Contains("loading level 0", g.run("call U1 universalgui reloaddemo"));
 		Assert.True(game.shown("Info Panel"));
 		Assert.Null(game.get<basecharacterinfo>("Aria Data").CombatClass);
+		g.run(game.creation);
+		g.run("press \"PC Select Toggle 2\"", "clickon Grub");
+		Assert.Equal("Bram", walkmaster.oactivepc.name);
+		Assert.Equal("Grub the Goblin", game.text("NPC Name Text"));
+		Assert.DoesNotContain("error:", g.run("print"));
 		g.run("call U1 universalgui quitdemo");
 		Assert.True(g.host.bquit);
 	}
