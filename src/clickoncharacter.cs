@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on a character's collider: walkmaster's mouse clicks and hovers arrive here and go on to
-/// universalgui. A character with a travel PC is a PC; any other is an NPC.
+/// universalgui. A character with a travel PC is a PC; any other is an NPC, and in combat the foe
+/// whose turn it is gets its turn's buttons back (walkmaster.activatenpc).
 /// </summary>
 public class clickoncharacter : MonoBehaviour
 {
@@ -23,6 +24,10 @@ public class clickoncharacter : MonoBehaviour
 		if (characterscript.ttpcscript != null)
 		{
 			guiscript.selectpc(gameObject);
+		}
+		else if (combatmaster.bisincombat && gameObject == walkmaster.oactivemover)
+		{
+			guiscript.GetComponent<walkmaster>().activatenpc(gameObject);
 		}
 		else
 		{

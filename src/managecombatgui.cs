@@ -477,6 +477,8 @@ public class managecombatgui : MonoBehaviour
 						{
 							AttackMoveButtons[j].gameObject.SetActive(true);
 
+							AttackMoveButtons[j].GetComponent<UnityEngine.UI.Toggle>().enabled = true;
+
 							// Child 1 of each button holds the icon Image, and its child 0 holds a
 							// second Image; both get the same sprite. The blocking code later
 							// swaps only child 1 for the cancel icon, so this hierarchy order must
@@ -527,6 +529,7 @@ public class managecombatgui : MonoBehaviour
 				TurnOverButton.GetComponentInChildren<TMPro.TextMeshProUGUI>().text = "Bonus Move Complete";
 
 				AttackMoveButtons[0].gameObject.SetActive(true);
+				AttackMoveButtons[0].GetComponent<UnityEngine.UI.Toggle>().enabled = true;
 				combatscript.attacksonbuttons[0] = pushingpower;
 
 				RectTransform thischild = AttackMoveButtons[0].transform.GetChild(1) as RectTransform;

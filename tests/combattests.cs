@@ -144,6 +144,20 @@ public class combattests
 	}
 
 	[Fact]
+	public void a_move_button_greyed_in_an_earlier_attack_comes_back_and_the_foe_whose_turn_it_is_gets_its_buttons_back()
+	{
+		game g = game.fighting();
+		skipturns(g, 1);
+		g.run("clickon \"Cell 1 1\"", turnover, "press \"Attack Move Button 3\"", "clickon \"Cell 1 2\"", "clickon \"Cell 1 0\"", turnover, "press \"Attack Move Button 4\"");
+		Assert.Equal("Stealth Leap", cm.currentmove.name);
+		skipturns(g, 3);
+		g.run(turnover, "clickon \"Cell 0 0\"");
+		Assert.False(game.shown("Turn Over Button"));
+		g.run("clickon Vex right", turnover);
+		Assert.Equal("Aria Combat", cm.currentcombatant.name);
+	}
+
+	[Fact]
 	public void an_attack_on_a_foe_in_range_takes_hit_points_places_banes_and_may_give_a_bonus_move()
 	{
 		game g = game.fighting();
