@@ -323,7 +323,14 @@ public static class demoscene
 		specs.foes = new[] { grub, vex };
 		specs.pcstartcells = new[] { cells[0, 0], cells[0, 1], cells[0, 2], cells[0, 3] };
 		specs.foestartcells = new[] { cells[1, 2], cells[5, 2] };
-		c1.GetComponent<combatmaster>().currentcombatgrid = specs.grid;
+		combatmaster master = c1.GetComponent<combatmaster>();
+		master.currentcombatgrid = specs.grid;
+
+		//the combat FSM's graph: the turn buttons' events switch the turn's action
+		Dictionary<string, Action> fsmactions = c1.GetComponent<PlayMakerFSM>().Fsm.actions;
+		fsmactions["Attack First"] = () => master.setaction(PcActionTypes.Attack);
+		fsmactions["Move First"] = () => master.setaction(PcActionTypes.Move);
+		fsmactions["Move Replace Attack"] = () => master.setaction(PcActionTypes.Move);
 
 		//the demo buttons
 		Transform tdemo = ui("Demo Panel", GameObject.Find("Canvas").transform).transform;

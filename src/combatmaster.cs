@@ -292,7 +292,7 @@ public class combatmaster : MonoBehaviour
 		nextturn();
 	}
 
-	private void setaction(PcActionTypes action)
+	public void setaction(PcActionTypes action)
 	{
 		currentpcactiontype = action;
 		if (action == PcActionTypes.Move) cphase = Combatphase.ChooseMovement;

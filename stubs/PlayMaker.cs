@@ -1,6 +1,6 @@
 // Stand-in for PlayMaker, the asset-store state machine tool, which no registry serves. The
-// combat state machine's graph is scene data, which is not written: this FSM keeps and logs the
-// events it is sent.
+// combat state machine's graph is scene data: this FSM logs the events it is sent, and does what
+// the scene gives it to do for an event.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,11 +13,12 @@ namespace HutongGames.PlayMaker
 {
 	public class Fsm
 	{
-		public List<string> events = new List<string>();
+		public Dictionary<string, System.Action> actions = new Dictionary<string, System.Action>();
 		public void Event(string fsmEventName)
 		{
-			events.Add(fsmEventName);
 			Debug.Log("FSM event: " + fsmEventName);
+			System.Action action;
+			if (actions.TryGetValue(fsmEventName, out action)) action();
 		}
 	}
 }

@@ -130,17 +130,35 @@ public class combattests
 		Assert.True(game.get<UISprite>("PC Layout").enabled);
 		g.run("call \"Attack Move Button 4\" rightclickturnbuttons OnRightClick");
 		Assert.Equal("Move Power: Stealth Leap", game.text("Stat Info Title Text"));
-		g.run("call U1 universalgui closestatinfowindow", "press \"Attack First Button\"", turnover);
+		g.run("call U1 universalgui closestatinfowindow", turnover);
 		Assert.Equal("Extra Move", game.text("Attack First Text"));
 		g.run("call \"Booster Button 2\" rightclickturnbuttons OnRightClick", "call U1 universalgui closestatinfowindow");
 		Assert.Equal("Booster Power: Quick Draw", game.text("Stat Info Title Text"));
-		g.run("press \"Attack First Button\"", "call \"C1 Combat Master\" managecombatgui presscombatbutton 0 MoveFirst");
-		Assert.Equal(new[] { "Attack First", "Move Replace Attack", "Move First" }, game.get<PlayMakerFSM>("C1 Combat Master").Fsm.events);
 		g.run("call U1 walkmaster selectnpc Grub", "call \"C1 Combat Master\" managecombatgui npcguidetails Grub");
 		Assert.Equal("Grub", game.get<UILabel>("NPC Name Label").text);
 		Assert.StartsWith("Hit Points: 12", game.get<UILabel>("NPC Attack Label").text);
 		g.run(turnover);
 		Assert.Equal("Bram Combat", cm.currentcombatant.name);
+	}
+
+	[Fact]
+	public void attack_first_move_first_and_extra_move_switch_the_turns_action_through_the_fsm()
+	{
+		game g = game.fighting();
+		string attackfirst = "press \"Attack First Button\"";
+		g.run(attackfirst);
+		Assert.Equal(new[] { "Forfeit Attack", "Move First" }, new[] { game.text("Turn Over Text"), game.text("Attack First Text") });
+		g.run(attackfirst);
+		Assert.Equal(PcActionTypes.Move, cm.currentpcactiontype);
+		g.run(attackfirst, "clickon \"Cell 1 2\"");
+		Assert.Equal(10, sheet("Grub").ihitpoints);
+		Assert.Equal("Move Complete", game.text("Turn Over Text"));
+		g.run(turnover, turnover, attackfirst);
+		Assert.Equal("Bram Combat", cm.currentcombatant.name);
+		Assert.Equal("Move Complete", game.text("Turn Over Text"));
+		g.run("clickon \"Cell 1 1\"", turnover);
+		Assert.Equal(cell(1, 1), game.get<charactercombatmovement>("Bram Combat").homegrid);
+		Assert.Equal("Cato Combat", cm.currentcombatant.name);
 	}
 
 	[Fact]
