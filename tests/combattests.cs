@@ -224,7 +224,7 @@ public class combattests
 	}
 
 	[Fact]
-	public void buttons_and_slots_agree_past_a_null_booster_slot()
+	public void buttons_and_slots_agree_past_null_booster_attack_and_move_slots()
 	{
 		game g = game.roaming();
 		g.run("call U1 walkmaster setnpcboosterfromdialogue Nothing Grub", "call U1 walkmaster combatstart \"Combat Specs\"");
@@ -234,6 +234,19 @@ public class combattests
 		Assert.Equal("Rage", cm.currentbooster.name);
 		g.run("call \"Booster Button 1\" rightclickturnbuttons OnHover true");
 		Assert.Equal("Rage", game.text("PC Name Text"));
+		g = game.roaming();
+		basecharacterinfo aria = game.get<basecharacterinfo>("Aria Data");
+		aria.movestyle.moves[0] = null;
+		aria.attackstyle.attacks[0] = null;
+		g.run("call U1 walkmaster combatstart \"Combat Specs\"");
+		Assert.Equal("Stealth Dash", cm.currentmove.name);
+		g.run("clickon \"Cell 1 1\"", turnover);
+		Assert.Equal("Point Blank", cm.currentattack.name);
+		g.run("press \"Booster Button 4\"");
+		Assert.True(game.get<Toggle>("Attack Move Button 1").enabled);
+		Assert.Equal("Point Blank Icon", game.get<Image>("Attack Move Icon 2").sprite.name);
+		g.run("press \"Booster Button 1\"");
+		Assert.Equal(new[] { false, true }, new[] { game.get<Toggle>("Attack Move Button 1").enabled, game.get<Toggle>("Attack Move Button 2").enabled });
 	}
 
 	[Fact]
